@@ -57,7 +57,7 @@ public class click_by_one_by_r_g1 : baseGuizi {
     }
 
     void OnEnable() {
-        if (isOver) return;
+        if (isOver || btn1 == null) return;
         init();
     }
     /// <summary>

@@ -1,0 +1,91 @@
+// Small working replacement for DOTween: only the shortcuts that src/ calls. A tween moves the
+// real value from where it is at its first frame to the end value over its duration, linearly,
+// and then runs OnComplete and OnKill, as DOTween's auto-kill does.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DG.Tweening {
+    public delegate void TweenCallback();
+
+    public class Tweener {
+        static readonly List<Tweener> running = new List<Tweener>();
+        static GameObject updater;
+
+        readonly Func<Vector3> getter;
+        readonly Action<Vector3> setter;
+        readonly Vector3 end;
+        readonly float duration;
+        Vector3 start;
+        float elapsed = -1;
+        TweenCallback onComplete, onKill;
+
+        internal Tweener(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration) {
+            this.getter = getter;
+            this.setter = setter;
+            this.end = end;
+            this.duration = duration;
+            if (updater == null) {
+                updater = new GameObject("[DOTween]");
+                updater.AddComponent<TweenUpdater>();
+            }
+            running.Add(this);
+        }
+        public Tweener OnComplete(TweenCallback action) {
+            onComplete = action;
+            return this;
+        }
+        public Tweener OnKill(TweenCallback action) {
+            onKill = action;
+            return this;
+        }
+        bool Step(float dt) {
+            if (elapsed < 0) {
+                start = getter();
+                elapsed = 0;
+            }
+            elapsed += dt;
+            bool done = elapsed >= duration - 0.001f;
+            setter(done ? end : Vector3.Lerp(start, end, elapsed / duration));
+            if (done) {
+                if (onComplete != null) onComplete();
+                if (onKill != null) onKill();
+            }
+            return done;
+        }
+
+        class TweenUpdater : MonoBehaviour {
+            void Update() {
+                foreach (Tweener t in running.ToArray()) {
+                    if (t.Step(Time.deltaTime)) {
+                        running.Remove(t);
+                    }
+                }
+            }
+        }
+    }
+
+    public static class ShortcutExtensions {
+        public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) {
+            return new Tweener(() => t.localScale, v => t.localScale = v, endValue, duration);
+        }
+        public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration) {
+            return new Tweener(() => t.localPosition, v => t.localPosition = v, endValue, duration);
+        }
+        public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration) {
+            return new Tweener(() => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z),
+                new Vector3(endValue, 0, 0), duration);
+        }
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration) {
+            return t.DOLocalRotate(endValue, duration);
+        }
+        public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration) {
+            return new Tweener(() => t.localEulerAngles, v => t.localEulerAngles = v, endValue, duration);
+        }
+        public static Tweener DOFade(this Image image, float endValue, float duration) {
+            return new Tweener(() => new Vector3(image.color.a, 0, 0),
+                v => image.color = new Color(image.color.r, image.color.g, image.color.b, v.x), new Vector3(endValue, 0, 0), duration);
+        }
+    }
+}
