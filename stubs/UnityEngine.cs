@@ -61,7 +61,7 @@ namespace UnityEngine {
 
     public class GameObject {
         public string name;
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
 
@@ -125,7 +125,7 @@ namespace UnityEngine {
 
     public class Transform : Component {
         internal readonly List<Transform> children = new List<Transform>();
-        public Transform parent;
+        public Transform parent { get; private set; }
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
         // The stand-in keeps no world rotation: DORotate and DOLocalRotate both turn this.
