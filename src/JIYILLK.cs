@@ -16,7 +16,7 @@ public class JIYILLK : baseGuizi {
         }
     }
     void Click1(Transform tr) {
-        if (select == null ) {
+        if (select == null && tr.GetChild(0).localScale.x<0.1f) {
             select = tr;
             tr.GetChild(0).DOScale(Vector3.one, 0.2f);
         }

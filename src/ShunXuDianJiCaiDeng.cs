@@ -35,6 +35,10 @@ public class ShunXuDianJiCaiDeng : baseGuizi {
 
     private void Click1(Transform tr)
     {
+        if (now.Length==ans.Length)
+        {
+            return;
+        }
         // Each name is appended whole, but Check compares one character at a time, so
         // single-character names keep each press to one position.
         now += tr.name;

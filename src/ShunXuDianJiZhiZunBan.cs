@@ -32,6 +32,7 @@ public class ShunXuDianJiZhiZunBan : baseGuizi {
     private void Init()
     {
         now = string.Empty;
+        CancelInvoke("HideGo");
         for (int i = 0; i < btns.Length; i++)
         {
             btns[i].GetChild(0).gameObject.SetActive(false);
@@ -64,8 +65,8 @@ public class ShunXuDianJiZhiZunBan : baseGuizi {
 
         now += tr.name;
         sTr = tr;
-        // After 0.2 s, child 0 of the latest button is shown. The previous button's mark is
-        // cleared above, so only one stays lit.
+        // After 0.2 s, child 0 of the latest button is shown unless Init has cleared the board. The
+        // previous button's mark is cleared above, so only one stays lit.
         Invoke("HideGo",0.2f);
         Check();
     }

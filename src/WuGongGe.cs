@@ -74,6 +74,7 @@ public class WuGongGe : baseGuizi
         };
 
         PosRoot.Find(noneNumb + string.Empty).localPosition = oldPos;
+        isOver = false;
         ArrayList array = new ArrayList();
         for (int i = 0; i < 25; i++)
         {
@@ -191,6 +192,7 @@ public class WuGongGe : baseGuizi
     private void move1(Transform tr,int[] star, int[] target)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
+        tr.DOKill(true);
         Vector3 v =tr.localPosition;
         // The tile tweens to the hole marker, and the marker takes the tile's old position, so the
         // two swap.
@@ -213,6 +215,7 @@ public class WuGongGe : baseGuizi
                 }
             }
         }
+        isOver = true;
         onOpen();
         print("成功");
     }

@@ -13,6 +13,7 @@ namespace DG.Tweening {
         static readonly List<Tweener> running = new List<Tweener>();
         static GameObject updater;
 
+        readonly object target;
         readonly Func<Vector3> getter;
         readonly Action<Vector3> setter;
         readonly Vector3 end;
@@ -21,7 +22,8 @@ namespace DG.Tweening {
         float elapsed = -1;
         TweenCallback onComplete, onKill;
 
-        internal Tweener(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration) {
+        internal Tweener(object target, Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration) {
+            this.target = target;
             this.getter = getter;
             this.setter = setter;
             this.end = end;
@@ -39,6 +41,19 @@ namespace DG.Tweening {
         public Tweener OnKill(TweenCallback action) {
             onKill = action;
             return this;
+        }
+        // Kills the target's running tweens, first moving them to their end when complete is set.
+        internal static int Kill(object target, bool complete) {
+            List<Tweener> killed = running.FindAll(t => t.target == target);
+            foreach (Tweener t in killed) {
+                running.Remove(t);
+                if (complete) {
+                    t.setter(t.end);
+                    if (t.onComplete != null) t.onComplete();
+                }
+                if (t.onKill != null) t.onKill();
+            }
+            return killed.Count;
         }
         bool Step(float dt) {
             if (elapsed < 0) {
@@ -67,24 +82,27 @@ namespace DG.Tweening {
     }
 
     public static class ShortcutExtensions {
+        public static int DOKill(this Component target, bool complete = false) {
+            return Tweener.Kill(target, complete);
+        }
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) {
-            return new Tweener(() => t.localScale, v => t.localScale = v, endValue, duration);
+            return new Tweener(t, () => t.localScale, v => t.localScale = v, endValue, duration);
         }
         public static Tweener DOLocalMove(this Transform t, Vector3 endValue, float duration) {
-            return new Tweener(() => t.localPosition, v => t.localPosition = v, endValue, duration);
+            return new Tweener(t, () => t.localPosition, v => t.localPosition = v, endValue, duration);
         }
         public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration) {
-            return new Tweener(() => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z),
+            return new Tweener(t, () => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z),
                 new Vector3(endValue, 0, 0), duration);
         }
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration) {
             return t.DOLocalRotate(endValue, duration);
         }
         public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration) {
-            return new Tweener(() => t.localEulerAngles, v => t.localEulerAngles = v, endValue, duration);
+            return new Tweener(t, () => t.localEulerAngles, v => t.localEulerAngles = v, endValue, duration);
         }
         public static Tweener DOFade(this Image image, float endValue, float duration) {
-            return new Tweener(() => new Vector3(image.color.a, 0, 0),
+            return new Tweener(image, () => new Vector3(image.color.a, 0, 0),
                 v => image.color = new Color(image.color.r, image.color.g, image.color.b, v.x), new Vector3(endValue, 0, 0), duration);
         }
     }

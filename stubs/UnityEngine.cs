@@ -166,6 +166,9 @@ namespace UnityEngine {
         public void Invoke(string methodName, float time) {
             Engine.invokes.Add(Tuple.Create(this, methodName, Time.time + time));
         }
+        public void CancelInvoke(string methodName) {
+            Engine.invokes.RemoveAll(i => i.Item1 == this && i.Item2 == methodName);
+        }
         public static void Destroy(GameObject obj) {
             obj.transform.SetParent(null);
             foreach (Component c in obj.components) {

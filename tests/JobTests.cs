@@ -42,7 +42,8 @@ public class JobTests {
 
     [Fact]
     public void JIYILLK_EightPairsOpen() {
-        GameObject go = Play.Scene("JIYILLK", "1/a", "16/a", "2/b", "15/b", "3/c", "14/c", "4/d", "13/d",
+        // Clicking a matched card again selects nothing, so the next pair still counts.
+        GameObject go = Play.Scene("JIYILLK", "1/a", "16/a", "1/a", "2/b", "15/b", "3/c", "14/c", "4/d", "13/d",
             "5/e", "12/e", "6/f", "11/f", "7/g", "10/g", "8/h");
         Assert.False(Scenes.Opened(go));
         Play.Click(go, "9/h");
@@ -146,9 +147,13 @@ public class JobTests {
     [Fact]
     public void WuGongGe_TilesSlideIntoOrderAndOpen() {
         GameObject go = Play.Scene("WuGongGe");
-        string output = Play.Output(() => Play.Click(go, "btnRoot/23", "btnRoot/24"));
+        // A tile clicked again mid-slide slides back, and the hole stays on the grid.
+        Engine.Click(go.transform.Find("btnRoot/23").gameObject);
+        Engine.Run(0.1f);
+        string output = Play.Output(() => Play.Click(go, "btnRoot/23", "btnRoot/23", "btnRoot/24"));
         Assert.True(Scenes.Opened(go));
         Assert.Contains(Sound, output);
+        Assert.Equal(200f, go.transform.Find("btnRoot/23").localPosition.x);
         Assert.Equal(300f, go.transform.Find("btnRoot/24").localPosition.x);
 
         ArrayList items = new ArrayList(Enumerable.Range(1, 25).ToArray());
