@@ -42,16 +42,16 @@ namespace DG.Tweening {
             onKill = action;
             return this;
         }
-        // Kills the target's running tweens, first moving them to their end when complete is set.
+        // Kills the target's running tweens; with complete set, a last step of the whole duration ends them.
         internal static int Kill(object target, bool complete) {
             List<Tweener> killed = running.FindAll(t => t.target == target);
             foreach (Tweener t in killed) {
                 running.Remove(t);
                 if (complete) {
-                    t.setter(t.end);
-                    if (t.onComplete != null) t.onComplete();
+                    t.Step(t.duration);
+                } else if (t.onKill != null) {
+                    t.onKill();
                 }
-                if (t.onKill != null) t.onKill();
             }
             return killed.Count;
         }
