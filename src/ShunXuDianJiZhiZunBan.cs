@@ -32,14 +32,14 @@ public class ShunXuDianJiZhiZunBan : baseGuizi {
     private void Init()
     {
         now = string.Empty;
-        CancelInvoke("HideGo");
+        CancelInvoke("ShowGo");
         for (int i = 0; i < btns.Length; i++)
         {
             btns[i].GetChild(0).gameObject.SetActive(false);
         }
     }
 
-    private void HideGo()
+    private void ShowGo()
     {
         sTr.GetChild(0).gameObject.SetActive(true);
     }
@@ -67,7 +67,7 @@ public class ShunXuDianJiZhiZunBan : baseGuizi {
         sTr = tr;
         // After 0.2 s, child 0 of the latest button is shown unless Init has cleared the board. The
         // previous button's mark is cleared above, so only one stays lit.
-        Invoke("HideGo",0.2f);
+        Invoke("ShowGo",0.2f);
         Check();
     }
 
