@@ -13,7 +13,7 @@ public class HanNuoTa : baseGuizi {
     public int selectindex;
     public bool isOver = false;
     private bool isOne = false;
-    private bool isTweo = false;
+    private bool isTwo = false;
     private void Start() {
         for (int i = 0; i < btns.Length; i++) {
             NewEventInterface.AddOnEvent(btns[i], Click1);
@@ -35,7 +35,7 @@ public class HanNuoTa : baseGuizi {
         tsv[1] = t2v;
         tsv[2] = t3v;
         isOne = false;
-        isTweo = false;
+        isTwo = false;
         selectindex = 0;
     }
     /// <summary>
