@@ -99,7 +99,7 @@ public class WuGongGe : baseGuizi
             }
         }
         isInit = true;
-        int n =getINdexNumb(noneNumb) ;
+        int n =getIndexNumb(noneNumb) ;
         if (n ==-1)
         {
             return;
@@ -109,7 +109,7 @@ public class WuGongGe : baseGuizi
         PosRoot.Find(noneNumb + string.Empty).localPosition = PosRoot.Find((n + 1) + string.Empty).localPosition; 
     }
 
-    private int getINdexNumb(int numb)
+    private int getIndexNumb(int numb)
     {
 
         for (int i = 0; i < 5; i++)
@@ -164,32 +164,32 @@ public class WuGongGe : baseGuizi
             return;
         }
         int n = int.Parse(go.name);
-        int[] star = GetIndex(n);
-        if (star==null)
+        int[] start = GetIndex(n);
+        if (start==null)
         {
             return;
         }
         // A tile moves only when the hole is orthogonally adjacent. Left, right, up and down are
         // tried in that order.
-        if (star[1]-1>=0 && list[star[0], star[1] - 1]==noneNumb)
+        if (start[1]-1>=0 && list[start[0], start[1] - 1]==noneNumb)
         {
-            move1(go.transform,star, new int[] {star[0], star[1] - 1});
+            move1(go.transform,start, new int[] {start[0], start[1] - 1});
         }
-        else if (star[1]+1<5 && list[star[0], star[1] + 1] == noneNumb)
+        else if (start[1]+1<5 && list[start[0], start[1] + 1] == noneNumb)
         {
-            move1(go.transform, star, new int[] { star[0], star[1] + 1 });
+            move1(go.transform, start, new int[] { start[0], start[1] + 1 });
         }
-        else if (star[0] - 1>=0 && list[star[0]-1, star[1]] == noneNumb)
+        else if (start[0] - 1>=0 && list[start[0]-1, start[1]] == noneNumb)
         {
-            move1(go.transform, star, new int[] { star[0] - 1, star[1] });
+            move1(go.transform, start, new int[] { start[0] - 1, start[1] });
         }
-        else if (star[0] + 1<5 && list[star[0]+1, star[1]] == noneNumb)
+        else if (start[0] + 1<5 && list[start[0]+1, start[1]] == noneNumb)
         {
-            move1(go.transform, star, new int[] { star[0]+1, star[1] });
+            move1(go.transform, start, new int[] { start[0]+1, start[1] });
         }
     }
 
-    private void move1(Transform tr,int[] star, int[] target)
+    private void move1(Transform tr,int[] start, int[] target)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         tr.DOKill(true);
@@ -198,7 +198,7 @@ public class WuGongGe : baseGuizi
         // two swap.
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + string.Empty).localPosition,0.3f);
         PosRoot.Find(list[target[0], target[1]] + string.Empty).localPosition = v;
-        list[star[0], star[1]] = noneNumb;
+        list[start[0], start[1]] = noneNumb;
         list[target[0], target[1]] = int.Parse(tr.name);
         check();
     }
