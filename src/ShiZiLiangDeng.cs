@@ -68,7 +68,7 @@ public class ShiZiLiangDeng : baseGuizi
     {
         for (int i = 0; i < btns.Length; i++)
         {
-            NewEventInterface.AddOnEvent(btns[i].transform, Click1);
+            NewEventInterface.AddOnEvent(btns[i], Click1);
         }
         NewEventInterface.AddOnEvent(czbtn, CZ);
     }

@@ -20,7 +20,7 @@ public class ShunXuDianJiZhiZunBan : baseGuizi {
     {
         for (int i = 0; i < btns.Length; i++)
         {
-            NewEventInterface.AddOnEvent(btns[i].transform, Click1);
+            NewEventInterface.AddOnEvent(btns[i], Click1);
         }
     }
 

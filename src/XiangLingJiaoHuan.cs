@@ -17,7 +17,7 @@ public class XiangLingJiaoHuan : baseGuizi
     {
         for (int i = 0; i < btns.Length; i++)
         {
-            NewEventInterface.AddOnEvent(btns[i].transform, Click1);
+            NewEventInterface.AddOnEvent(btns[i], Click1);
         }
     }
 

@@ -51,9 +51,9 @@ public class click_by_one_by_r_g1 : baseGuizi {
         star1 = 0;
         star2 = 0;
         star3 = 0;
-        btn1.transform.DOLocalRotate(new Vector3(0, 0, (star1 * 30)), 0.2f);
-        btn2.transform.DOLocalRotate(new Vector3(0, 0, (star2 * 30)), 0.2f);
-        btn3.transform.DOLocalRotate(new Vector3(0, 0, (star3 * 30)), 0.2f);
+        btn1.DOLocalRotate(new Vector3(0, 0, (star1 * 30)), 0.2f);
+        btn2.DOLocalRotate(new Vector3(0, 0, (star2 * 30)), 0.2f);
+        btn3.DOLocalRotate(new Vector3(0, 0, (star3 * 30)), 0.2f);
     }
 
     void OnEnable() {
