@@ -75,17 +75,12 @@ public class WuGongGe : baseGuizi
 
         PosRoot.Find(noneNumb + string.Empty).localPosition = oldPos;
         isOver = false;
-        ArrayList array = new ArrayList();
-        for (int i = 0; i < 25; i++)
-        {
-            // startv must hold 25 entries, a permutation of 1..25, given row by row.
-            array.Add(startv[i]);
-        }
         for (int i = 0; i < 5; i++)
         {
             for (int j = 0; j < 5; j++)
             {
-                list[i, j] = (int)array[i * 5 + j];
+                // startv must hold 25 entries, a permutation of 1..25, given row by row.
+                list[i, j] = startv[i * 5 + j];
             }
             
         }
